@@ -1,5 +1,4 @@
 using GMReloaded.Analytics;
-using GMReloaded.Account;
 using RalveNia;
 using UnityEngine;
 

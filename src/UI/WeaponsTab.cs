@@ -41,6 +41,7 @@ namespace GMReloaded.UI
 				
 				if(isUnlocked)
 				{
+					item.SetDamage(config.damage);
 					item.SetWeight(config.weight);
 
 					if(config.use != Config.Weapons.WeaponConfig.Use.Forever)

@@ -1,0 +1,8 @@
+namespace GMReloaded
+{
+	public enum Layer
+	{
+		Default = 0,
+		EquipThumbRenderer = 8
+	}
+}

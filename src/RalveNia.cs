@@ -1,0 +1,10 @@
+namespace RalveNia
+{
+	public class Ease : Singleton<Ease>
+	{
+	}
+
+	public class SoundManager : Singleton<SoundManager>
+	{
+	}
+}

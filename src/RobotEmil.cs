@@ -1,0 +1,12 @@
+namespace GMReloaded
+{
+	public class RobotEmil : MonoBehaviourTO
+	{
+		public enum Skin
+		{
+			Classic,
+			Rusty,
+			Golden
+		}
+	}
+}

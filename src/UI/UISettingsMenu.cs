@@ -1,0 +1,14 @@
+namespace GMReloaded.UI
+{
+	/// <summary>
+	/// Only shown and hidden here; its contents are not in this code.
+	/// </summary>
+	public class UISettingsMenu : UIAnimatedWindow<UISettingsMenu>
+	{
+		protected override void Awake()
+		{
+			SetTransition(UITransition.FromRightToCenter);
+			base.Awake();
+		}
+	}
+}
