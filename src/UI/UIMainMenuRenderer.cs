@@ -43,6 +43,7 @@ namespace GMReloaded.UI
 
 		protected virtual void Start()
 		{
+			SetState(State.MainMenu, true);
 		}
 
 		public void SetState(State state, bool forced = false)
