@@ -86,7 +86,7 @@ public class Host
 					item.HoverOver();
 					break;
 				case "drag":
-					Drag(arguments[0], arguments.Length > 1 ? arguments[1] : "-");
+					Drag(arguments.Length > 0 ? arguments[0] : argument, arguments.Length > 1 ? arguments[1] : "-");
 					break;
 				case "type":
 					Open<tk2dUITextInput>().Text = argument;
@@ -127,7 +127,7 @@ public class Host
 					return;
 			}
 		}
-		catch (ArgumentException e)
+		catch (Exception e) when (e is ArgumentException || e is FormatException)
 		{
 			Console.WriteLine(e.Message);
 		}
