@@ -28,30 +28,22 @@ namespace GMReloaded
 
 		private class DelayRunner : MonoBehaviour
 		{
+			private float time;
 			private List<KeyValuePair<float, Action>> delayed = new List<KeyValuePair<float, Action>>();
 
 			public void Add(float seconds, Action action)
 			{
-				delayed.Add(new KeyValuePair<float, Action>(seconds, action));
+				delayed.Add(new KeyValuePair<float, Action>(time + seconds, action));
 			}
 
 			private void Update()
 			{
-				var due = new List<Action>();
-				for (int i = delayed.Count - 1; i >= 0; i--)
-				{
-					float left = delayed[i].Key - Time.unscaledDeltaTime;
-					if (left <= 0)
-					{
-						due.Insert(0, delayed[i].Value);
-						delayed.RemoveAt(i);
-					}
-					else
-						delayed[i] = new KeyValuePair<float, Action>(left, delayed[i].Value);
-				}
+				time += Time.unscaledDeltaTime;
+				List<KeyValuePair<float, Action>> due = delayed.FindAll(d => d.Key <= time);
+				delayed.RemoveAll(d => d.Key <= time);
 
-				foreach (Action action in due)
-					action();
+				foreach (KeyValuePair<float, Action> d in due)
+					d.Value();
 			}
 		}
 	}

@@ -244,11 +244,7 @@ namespace UnityEngine
 			{
 				if (go is T)
 					found.Add(go as T);
-				foreach (Component component in go.components)
-				{
-					if (component is T)
-						found.Add(component as T);
-				}
+				found.AddRange(go.GetComponents<T>());
 			}
 			return found.ToArray();
 		}

@@ -349,13 +349,7 @@ namespace UnityEngine
 			Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
 			var behaviours = new List<MonoBehaviour>();
 			foreach (GameObject go in all.ToArray())
-			{
-				foreach (Component component in go.components)
-				{
-					if (component is MonoBehaviour)
-						behaviours.Add((MonoBehaviour)component);
-				}
-			}
+				behaviours.AddRange(go.GetComponents<MonoBehaviour>());
 			foreach (MonoBehaviour behaviour in behaviours)
 			{
 				if (behaviour.live && !behaviour.started)
