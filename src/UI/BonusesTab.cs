@@ -23,7 +23,7 @@ public class BonusesTab : TabBase
 
         var yPos = (float)0;
 
-        foreach(var bonus in Config.Bonuses.equipableBonuses.OrderBy(b=>b.Value.price).ThenBy(b=>b.Value.minLevel)) 
+        foreach(var bonus in Config.Bonuses.equipableBonuses.Where(b=>b.Value != null).OrderBy(b=>b.Value.price).ThenBy(b=>b.Value.minLevel)) 
         {
             if(bonus.Value == null) continue;
 

@@ -115,18 +115,14 @@ public class TabBase : MonoBehaviourTO, ITab
             infoTextMesh.text = localization.GetValue(info);
     }
 
-    /// <summary>
-    /// The value is already localized and SetTabInfo localizes it again, so the text shown is
-    /// whatever lookup of that value returns.
-    /// </summary>
     public virtual void SetDefaultTabInfo()
     {
-        SetTabInfo(localization.GetValue("Item_Default_Info"));
+        SetTabInfo("Item_Default_Info");
     }
 
     public virtual void SetTabLockedInfo()
     {
-        SetTabInfo(localization.GetValue("Item_Locked_Info"));
+        SetTabInfo("Item_Locked_Info");
     }
 
     /// <summary>

@@ -56,8 +56,8 @@ public class TabItemBase : MonoBehaviourTO
 
     public void SetYPosition(float y)
     {
-        // The drag item's base position is captured before the row moves. It is taken from the
-        // row's old position, and later resets return there.
+        // The drag item's base is its parent (this row) and its local position there, so resets
+        // follow the row to its new position.
         if(dragItem != null)
             dragItem.SetBasePosition();
 
@@ -73,14 +73,15 @@ public class TabItemBase : MonoBehaviourTO
     }
 
     /// <summary>
-    /// OnItemParented also fires through the drag item's event, so the tab can be notified twice.
+    /// The tab is told once: through the drag item's event once this row is awake, else directly.
     /// </summary>
     public void ParentItem(DragAreaBase area)
     {
         if(dragItem != null)
             dragItem.ParentItem(area);
         
-        OnItemParented();
+        if(dragItem == null || dragItem.OnItemParented == null)
+            OnItemParented();
     }
 
     protected virtual void OnItemParented()

@@ -47,7 +47,10 @@ namespace GMReloaded.UI
 			if (_instance == null)
 				_instance = this;
 			else
+			{
 				Destroy(gameObject);
+				return;
+			}
 			
 			base.Awake();
 			// These calls make the singletons exist early; the results are not used further.

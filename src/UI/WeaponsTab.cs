@@ -24,7 +24,7 @@ namespace GMReloaded.UI
 			float yPos = 0;
 
 			// Ties in price are broken by unlock level, so the list order is stable across visits.
-			foreach (KeyValuePair<WeaponType, Config.Weapons.WeaponConfig> kvp in Config.Weapons.weaponConfig.OrderBy(w => w.Value.price).ThenBy(w => w.Value.minLevel))
+			foreach (KeyValuePair<WeaponType, Config.Weapons.WeaponConfig> kvp in Config.Weapons.weaponConfig.Where(w => w.Value != null).OrderBy(w => w.Value.price).ThenBy(w => w.Value.minLevel))
 			{
 				Config.Weapons.WeaponConfig config = kvp.Value;
 				if (config == null) continue;

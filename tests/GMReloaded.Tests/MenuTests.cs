@@ -200,6 +200,21 @@ public class MenuTests : IDisposable
 		Do("click Account", "click Equip");
 		TabItemBase speedUp = Row("SpeedUp");
 		Assert.Equal(speedUp.transform, speedUp.dragItem.parent);
+
+		// An empty entry in the item tables is skipped, and the other rows are still built.
+		Config.Bonuses.equipableBonuses.Add(Bonus.Behaviour.None, null);
+		Config.Weapons.weaponConfig.Add(WeaponType.None, null);
+		try
+		{
+			host.Start();
+			Assert.NotNull(Row("Magnet"));
+			Assert.NotNull(Row("Chainsaw"));
+		}
+		finally
+		{
+			Config.Bonuses.equipableBonuses.Remove(Bonus.Behaviour.None);
+			Config.Weapons.weaponConfig.Remove(WeaponType.None);
+		}
 	}
 
 	[Fact]
