@@ -25,6 +25,6 @@ public class Singleton<T> where T : class, new() {
     public virtual void Destroy() {
         // After this, GetInstance returns null; the static constructor never runs again to
         // recreate it.
-        Singleton<T>.SingletonCreator.instance = ((T)(T)null);	
+        SingletonCreator.instance = null;	
     }
 }

@@ -21,7 +21,7 @@ public class BonusesTab : TabBase
     {
         base.Awake ();
 
-        var yPos = (float)0;
+        var yPos = 0f;
 
         foreach(var bonus in Config.Bonuses.equipableBonuses.Where(b=>b.Value != null).OrderBy(b=>b.Value.price).ThenBy(b=>b.Value.minLevel)) 
         {

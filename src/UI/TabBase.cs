@@ -73,7 +73,7 @@ public class TabBase : MonoBehaviourTO, ITab
     {
         var newItem = Instantiate(tabItemPrefab) as T;
 
-        if(newItem == null) return (T)null;
+        if(newItem == null) return null;
 
         newItem.name = newItem.name.Replace("(Clone)", string.Empty);
         newItem.transform.parent = itemsContainer;

@@ -68,7 +68,7 @@ public class TabItemBase : MonoBehaviourTO
 
     public T GetDragItemComponent<T>() where T : DragItemBase
     {
-        if(dragItem == null) return (T)null;
+        if(dragItem == null) return null;
         return dragItem.GetComponent<T> ();
     }
 

@@ -61,7 +61,7 @@ namespace GMReloaded.UI
 			skinDropdown.UpdateList();	
 			// The skin value is used as the dropdown index, so enum values must run 0,1,2... in
 			// order.
-			skinDropdown.Index = (byte)LocalClientRobotEmil.skin;
+			skinDropdown.Index = (int)LocalClientRobotEmil.skin;
 			skinDropdown.OnSelectedItemChange = OnSkinDropdownSelected;
 		}
 
@@ -72,7 +72,7 @@ namespace GMReloaded.UI
 
 		private void OnSkinDropdownSelected()
 		{
-			LocalClientRobotEmil.skin = (RobotEmil.Skin)(byte)skinDropdown.Index;
+			LocalClientRobotEmil.skin = (RobotEmil.Skin)skinDropdown.Index;
 		}
 
 		protected override void _OnShown()
