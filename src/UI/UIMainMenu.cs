@@ -54,8 +54,8 @@ namespace GMReloaded.UI
 			
 			base.Awake();
 			// These calls make the singletons exist early; the results are not used further.
-			Ease ease = Ease.GetInstance();
-			SoundManager soundManager = SoundManager.GetInstance();
+			Ease.GetInstance();
+			SoundManager.GetInstance();
 			GAI analytics = GAI.GetInstance();
 
 			analytics.LogEvent("App", "Started", Application.absoluteURL, 1);

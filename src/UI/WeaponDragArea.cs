@@ -4,8 +4,6 @@ namespace GMReloaded.UI
 {
 	public class WeaponDragArea : DragAreaWithTitle
 	{
-		public WeaponDragArea() {}
-
 		public void SetWeaponType(WeaponType weaponType)
 		{
 			SetTitle(weaponType.ToString());
