@@ -105,7 +105,7 @@ public class TabBase : MonoBehaviourTO, ITab
     {
     }
 
-    public virtual void OnHidewWindow()
+    public virtual void OnHideWindow()
     {
     }
 

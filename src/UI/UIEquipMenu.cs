@@ -40,7 +40,7 @@ namespace GMReloaded.UI
 			foreach(TabBase tab in tabs)
 			{
 				if(tab != null)
-					tab.OnHidewWindow();
+					tab.OnHideWindow();
 			}
 		
 			// After the window closes the local robot checks its equipment against the chosen
