@@ -84,7 +84,7 @@ public class MenuTests : IDisposable
 		return result.Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).Trim()).ToArray();
 	}
 
-	#region Jobs
+	#region Features
 
 	[Fact]
 	public void StartShowsTheMenuWithItsDefaultPage()
