@@ -20,7 +20,7 @@ public class DragAreaBase : MonoBehaviourTO
 
     #endregion
 
-    #region Propepties
+    #region Properties
 
     protected DragItemBase parentedItem;
 
