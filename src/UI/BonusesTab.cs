@@ -25,8 +25,6 @@ public class BonusesTab : TabBase
 
         foreach(var bonus in Config.Bonuses.equipableBonuses.Where(b=>b.Value != null).OrderBy(b=>b.Value.price).ThenBy(b=>b.Value.minLevel)) 
         {
-            if(bonus.Value == null) continue;
-
             var item = CloneTabItem<BonusTabItem>();
 
             if(item != null)

@@ -27,7 +27,6 @@ namespace GMReloaded.UI
 			foreach (KeyValuePair<WeaponType, Config.Weapons.WeaponConfig> kvp in Config.Weapons.weaponConfig.Where(w => w.Value != null).OrderBy(w => w.Value.price).ThenBy(w => w.Value.minLevel))
 			{
 				Config.Weapons.WeaponConfig config = kvp.Value;
-				if (config == null) continue;
 				if (config.weaponSubType != weaponSubtype) continue;
 
 				WeaponTabItem item = CloneTabItem<WeaponTabItem>();
